@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class destroycoin : MonoBehaviour {
+
+	public void destroy()
+	{
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class perfectpopuooff : MonoBehaviour {
+
+	public void disable()
+	{
+		gameObject.SetActive(false);
+	}
+}
