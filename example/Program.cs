@@ -52,8 +52,8 @@ public static class Game {
 	public static string Screen() {
 		var shown = new List<string> { "[" + Engine.scenes[Application.loadedLevel].name + "]" };
 		shown.AddRange(Object.FindObjectsOfType<Text>().Select(t => t.gameObject.name + "=" + t.text));
-		shown.AddRange(Object.FindObjectsOfType<Image>().Select(i => i.gameObject.name + "=" + i.sprite.name));
-		shown.AddRange(Object.FindObjectsOfType<MeshRenderer>().Select(m => $"{m.gameObject.name}={m.material.name}@{m.material.offset.x:0.00}"));
+		shown.AddRange(Object.FindObjectsOfType<Image>().Select(i => i.gameObject.name + "=" + i.sprite?.name));
+		shown.AddRange(Object.FindObjectsOfType<MeshRenderer>().Select(m => $"{m.gameObject.name}={m.material?.name}@{m.material?.offset.x:0.00}"));
 		shown.Add("panels=" + string.Join(",", Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name).Where(n => n.EndsWith("panel"))));
 		var gm = Object.FindObjectOfType<Gamemanager1>();
 		if (gm) {
