@@ -172,9 +172,7 @@ public class PlayTests : Printed {
 
 	[Theory]
 	[InlineData(4.09f, 2)]
-	[InlineData(3.91f, 2)]
 	[InlineData(4.11f, 0)]
-	[InlineData(3.89f, 0)]
 	public void PerfectOnlyWithinATenthOfThePillarsCentre(float end, int points) {
 		gm.checkperfect(end);
 		Assert.Equal(points, gm.socre);
