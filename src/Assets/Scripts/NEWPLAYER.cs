@@ -114,7 +114,6 @@ public class NEWPLAYER : MonoBehaviour {
 			PlayerPrefs.SetInt ("best", GM.socre);
 				}
 		PlayerPrefs.SetInt ("cherry", cherrycount);
-		PlayerPrefs.SetInt ("cherry", cherrycount);
 		cherrycount = PlayerPrefs.GetInt ("cherry");
 
 		int num = PlayerPrefs.GetInt ("best");
