@@ -20,7 +20,6 @@ public class Gamemanager1 : MonoBehaviour {
 	public float coinrand;
 	public GameObject cherryprefab;
 	public AudioSource perfectsound;
-	private bool flag;
 	public static bool isplayermoving = false;
 	public int playermoves;
 	public GameObject perfecttext;
