@@ -75,7 +75,7 @@ public class NEWSTICK : MonoBehaviour {
 		large=false;
 		yield return new WaitForSeconds(0.6f);
 		GM.checkperfect (targetx);
-		player.GetComponent<NEWPLAYER> ().targetx = gettargetx ();
+		player.targetx = gettargetx ();
 		GM.playermoves ++;
 	}
 	public float gettargetx()

@@ -58,7 +58,7 @@ public class genratestick : MonoBehaviour {
 		newplayer.GetComponent<NEWPLAYER> ().targetx = GetComponent<NEWSTICK> ().gettargetx ();
 		if(FindObjectOfType<Gamemanager1>()!=null)
 		{
-		FindObjectOfType<Gamemanager1>().Player.movetarget = transform.GetChild(0).gameObject.transform;
+		FindObjectOfType<Gamemanager1>().Player.movetarget = transform.GetChild(0);
 			FindObjectOfType<Gamemanager1>().playermoves++;
 		}
 

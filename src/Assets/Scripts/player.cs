@@ -95,7 +95,7 @@ public class player : MonoBehaviour {
 
 					if(t.transform.tag=="Pilar" )
 					{
-						movetarget = t.transform.GetChild(0).transform;
+						movetarget = t.transform.GetChild(0);
 						GM.generatenextcube ();
 						GM.cmmove.targetx = gameObject.transform.position.x + 2.2f;
 						GM.socre++;
@@ -131,7 +131,7 @@ public class player : MonoBehaviour {
 IEnumerator resetstick(Transform obj)
 	{
 		yield return new WaitForSeconds (0.5f);
-		GM.Stick.resetstick ((Vector2)obj.transform.parent.GetChild (1).position);
+		GM.Stick.resetstick (obj.parent.GetChild (1).position);
 	}
 
 	public void fail()
