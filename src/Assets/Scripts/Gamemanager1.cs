@@ -56,11 +56,11 @@ public class Gamemanager1 : MonoBehaviour {
 		nextcube=Instantiate(cubetogenerate,pos,Quaternion.identity)as GameObject;
 		nextcube.transform.rotation=Quaternion.Euler(0,0,0);
 
-		Transform t=nextcube.transform.FindChild("perfectpoint");
-		t.parent=null;
+		Transform perfectpoint=nextcube.transform.FindChild("perfectpoint");
+		perfectpoint.parent=null;
 		
 		nextcube.transform.localScale=new Vector3(Random.Range(0.5f,2.0f),1,1);
-		t.parent=nextcube.transform;
+		perfectpoint.parent=nextcube.transform;
 		Invoke ("deletepilar", 1);
 		perfectsound.gameObject.SetActive (false);
 	

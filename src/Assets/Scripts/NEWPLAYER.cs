@@ -116,8 +116,8 @@ public class NEWPLAYER : MonoBehaviour {
 		PlayerPrefs.SetInt ("cherry", cherrycount);
 		cherrycount = PlayerPrefs.GetInt ("cherry");
 
-		int num = PlayerPrefs.GetInt ("best");
-		if (GM.socre > num) {
+		int best = PlayerPrefs.GetInt ("best");
+		if (GM.socre > best) {
 			PlayerPrefs.SetInt ("best", GM.socre);
 		}
 

@@ -81,8 +81,8 @@ public class NEWSTICK : MonoBehaviour {
 	public float gettargetx()
 	{
 		player.havetarget = true;
-		GameObject gameobj=FindObjectOfType<Gamemanager1> ().nextcube;
-		Bounds pilarbound = gameobj.GetComponent <SpriteRenderer>().bounds;
+		GameObject pilar=FindObjectOfType<Gamemanager1> ().nextcube;
+		Bounds pilarbound = pilar.GetComponent <SpriteRenderer>().bounds;
 		if (targetx > pilarbound.min.x)
 		{
 			if (targetx < pilarbound.max.x)

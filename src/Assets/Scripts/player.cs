@@ -10,7 +10,7 @@ public class player : MonoBehaviour {
 	public float speed, fallingspeed;
 	private bool isfailed;
 	public Text helptext;
-	private RaycastHit2D[] hit1;
+	private RaycastHit2D[] hits;
 	private Vector3 lastposition;
 	public offsetscript ofsetscript;
 	// Use this for initialization
@@ -50,9 +50,9 @@ public class player : MonoBehaviour {
 
 		if(GM.socre>=1)
 		{
-			Color t = helptext.color;
-			t.a = Mathf.Lerp (t.a, 0, Time.deltaTime);
-			helptext.color = t;
+			Color col = helptext.color;
+			col.a = Mathf.Lerp (col.a, 0, Time.deltaTime);
+			helptext.color = col;
 
 		}
 		// if player is got out of camera
@@ -63,7 +63,7 @@ public class player : MonoBehaviour {
 
 
 		// if there is nothing below the player
-		hit1 = Physics2D.RaycastAll (raycaster.position, Vector2.up*-5);
+		hits = Physics2D.RaycastAll (raycaster.position, Vector2.up*-5);
 		RaycastHit2D hit = Physics2D.Raycast (raycaster.position, Vector2.up*-5);
 		if(hit == false)
 		{
@@ -87,7 +87,7 @@ public class player : MonoBehaviour {
 
 			//check if the player reaches next pillar requesting the pillar or to fall
 			if(movetarget.tag == "stickend" && Vector2.Distance(transform.position, movetarget.position) < 0.01f){
-				foreach(RaycastHit2D t in hit1)
+				foreach(RaycastHit2D t in hits)
 				{
 
 					//if the next pillar select that pillar and generate next pillar
@@ -140,8 +140,8 @@ IEnumerator resetstick(Transform obj)
 			PlayerPrefs.SetInt ("best", GM.socre);
 				}
 
-		int num = PlayerPrefs.GetInt ("best");
-		if (GM.socre > num) {
+		int best = PlayerPrefs.GetInt ("best");
+		if (GM.socre > best) {
 			PlayerPrefs.SetInt ("best", GM.socre);
 				}
 		highestscore.text = PlayerPrefs.GetInt ("best").ToString ("F0");
